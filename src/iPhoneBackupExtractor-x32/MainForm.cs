@@ -18,7 +18,7 @@ public sealed partial class MainForm:Form
     protected readonly Byte[] EmptyBytes = new Byte[0];
 
     protected readonly PackageFile BlankFile = default(PackageFile);
-    protected readonly Uri UpdateUri = new Uri("https://updates.example/latest-version");
+    protected readonly Uri UpdateUri = new Uri(AppSettings.UpdateUri);
 
     protected Dictionary<String, String> FilesByName = new Dictionary<String, String>();
     protected List<String> SelectedFiles = new List<String>();
@@ -289,6 +289,37 @@ public sealed partial class MainForm:Form
     protected static List<String> CollectCheckedPaths(TreeNodeCollection nodes)
     {
         return CollectCheckedPaths (nodes, new List<String>());
+    }
+    /// <summary>
+    /// Collects the names (package paths) of the checked file nodes at every depth.
+    /// </summary>
+    /// <param name="nodes">Collection to iterate</param>
+    /// <param name="paths">List to add to</param>
+    /// <returns>The list</returns>
+    protected static List<String> CollectCheckedPaths(TreeNodeCollection nodes, List<String> paths)
+    {
+        foreach (TreeNode iNode in nodes)
+        {
+            if (iNode.Checked && iNode.Nodes.Count == 0)
+            {
+                paths.Add (iNode.Name);
+            }
+            CollectCheckedPaths (iNode.Nodes, paths);
+        }
+        return paths;
+    }
+    /// <summary>
+    /// Checks or unchecks every node below.
+    /// </summary>
+    /// <param name="nodes">Collection to iterate</param>
+    /// <param name="check">Checked state</param>
+    protected static void NodeTreeCheckEventHandler(TreeNodeCollection nodes, Boolean check)
+    {
+        foreach (TreeNode iNode in nodes)
+        {
+            iNode.Checked = check;
+            NodeTreeCheckEventHandler (iNode.Nodes, check);
+        }
     }
     /// <summary>
     /// Collects the files to copy and starts the extraction.

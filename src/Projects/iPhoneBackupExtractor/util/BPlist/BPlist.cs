@@ -12,7 +12,7 @@ public sealed partial class BinaryCodec
 	private static readonly byte[] PlistBinaryFileTag = System.Text.Encoding.ASCII.GetBytes(@"bplist00");
 
 	// Constant Epoch for iPhone time conversion
-	private readonly static DateTime PlistDateTimeEpoch = new DateTime(1970,01,01);
+	private readonly static DateTime PlistDateTimeEpoch = new DateTime(2001,01,01,0,0,0,DateTimeKind.Utc);
 	
 	// Constants for binary file decoding
 	private readonly static Dictionary< byte[], Int32 > PlistReferenceSize = new Dictionary<byte[], Int32>();

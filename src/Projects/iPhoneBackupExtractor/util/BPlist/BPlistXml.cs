@@ -29,7 +29,7 @@ public sealed partial class XmlValueParser
 	public static bool IsXmlFormat(byte[] plistData)
 	{
 		return ((StringHelper.IndexOfBytes(plistData,PlistXmlFileTag,0) == 0)
-		     && (StringHelper.IndexOfBytes(plistData,PlistBinaryFileTag,0) > -1));
+		     && (StringHelper.IndexOfBytes(plistData,PlistBinaryFileTag,0) == -1));
 	}
 	
 	protected static Dictionary<string,TaggedValue> ParseChildren(System.Xml.XmlNode node)

@@ -8,7 +8,7 @@ public static class ShellIcons
 	[System.Runtime.InteropServices.DllImport ( "User32.dll", EntryPoint = "DestroyIcon" )]
 	public static extern int DestroyIcon ( IntPtr hIcon );
 	
-	public static System.Drawing.Icon iconForFile(string filename)
+	public static System.Drawing.Icon GetFileIcon(string filename)
 	{
 	    ShellFileInfo shfi = new ShellFileInfo();
 
@@ -35,7 +35,7 @@ public static class ShellIcons
 	    return icon;
 	}
 	
-	public static System.Drawing.Icon iconForFolder()
+	public static System.Drawing.Icon GetFileIcon()
 	{
 	    ShellFileInfo shfi = new ShellFileInfo();
 	    IntPtr shilRet;

@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+static class Program
+{
+    /// <summary>
+    /// Starts the wizard.
+    /// </summary>
+    [STAThread]
+    static void Main()
+    {
+        Application.EnableVisualStyles();
+        Application.Run(new MainForm());
+    }
+}
