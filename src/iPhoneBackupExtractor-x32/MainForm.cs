@@ -713,6 +713,7 @@ public sealed partial class MainForm:Form
                                 iManifest + "\r\n" + this.FilesByName[iBackup.FilePath] + StringResolver.LookupString(2063280486));
                             iSyncProblem = true;
                         }
+                        iFoldersAdded.Nodes.Find(this.FilesByName[iBackup.FilePath], true)[0].Name = iManifest;
                         this.FilesByName[iBackup.FilePath] = iManifest;
                     }
                     else if (!iSyncProblem)
