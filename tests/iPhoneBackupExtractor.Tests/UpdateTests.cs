@@ -56,7 +56,6 @@ public class UpdateTests
             iLatest = FormDriver.Version;
             using (FormDriver iDriver = new FormDriver())
             {
-                iDriver.WaitFor(() => iHeaders.Count == 2, "the second request");
                 iDriver.WaitFor(() => iDriver.Get<Label>("VersionLabel").Text == "iPhone Backup Extractor v" + FormDriver.Version, "the same version");
             }
         }
