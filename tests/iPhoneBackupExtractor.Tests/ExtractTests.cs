@@ -49,8 +49,13 @@ public class ExtractTests
         driver.WaitFor(() => driver.Get<Button>("NextButton").Enabled, "a ticked file");
         driver.Click("NextButton");
         driver.WaitFor(() => driver.Get<Panel>("TargetPanel").Visible, "the destination screen");
-        driver.Do(() => driver.Get<TextBox>("TargetPath").Text = target);
-        driver.WaitFor(() => driver.Get<Button>("NextButton").Enabled, "an existing destination");
+        String iDesktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+        Assert.Equal(iDesktop + " " + Directory.Exists(iDesktop), driver.Read(() => driver.Get<TextBox>("TargetPath").Text + " " + driver.Get<Button>("NextButton").Enabled));
+        driver.Do(() => driver.Get<TextBox>("TargetPath").Text = Path.Combine(target, "missing"));
+        driver.WaitFor(() => !driver.Get<Button>("NextButton").Enabled, "no destination");
+        driver.Do(() => driver.Get<FolderBrowserDialog>("TargetFolderDialog").SelectedPath = target);
+        driver.Click("BrowseButton");
+        driver.WaitFor(() => driver.Get<TextBox>("TargetPath").Text == target && driver.Get<Button>("NextButton").Enabled, "the chosen destination");
         driver.Click("NextButton");
         driver.WaitFor(() => driver.Get<Panel>("DonePanel").Visible, "the summary");
         return driver.Read(() => driver.Get<TextBox>("SummaryTextBox").Text);
