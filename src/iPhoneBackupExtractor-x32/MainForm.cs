@@ -317,8 +317,15 @@ public sealed partial class MainForm:Form
     {
         foreach (TreeNode iNode in nodes)
         {
-            iNode.Checked = check;
-            NodeTreeCheckEventHandler (iNode.Nodes, check);
+            if (iNode.Checked == check)
+            {
+                // No AfterCheck follows an unchanged state, so go below here
+                NodeTreeCheckEventHandler (iNode.Nodes, check);
+            }
+            else
+            {
+                iNode.Checked = check; // AfterCheck goes below
+            }
         }
     }
     /// <summary>
