@@ -145,7 +145,7 @@ sealed class FormDriver : IDisposable
     {
         lock (Dialogs)
         {
-            if (!dialog.Visible || !Answered.Add(dialog))
+            if (Stopping || !dialog.Visible || !Answered.Add(dialog))
             {
                 return;
             }
