@@ -1081,7 +1081,7 @@ public sealed partial class MainForm:Form
                             try
                             {
                                 iOverwrite = false;
-                                using (FileStream iStream = File.OpenWrite(iPath))
+                                using (FileStream iStream = File.Create(iPath))
                                 {
                                     iStream.Write(iBackup.Data, 0, iBackup.Data.Length);
                                 }

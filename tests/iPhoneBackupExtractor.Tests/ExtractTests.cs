@@ -111,6 +111,8 @@ public class ExtractTests
             String iTarget = iBackups.Folder("Target");
             Directory.CreateDirectory(Path.Combine(iTarget, "Media/DCIM"));
             File.WriteAllBytes(Path.Combine(iTarget, "Media/DCIM/IMG_0001.JPG"), new Byte[] { 9 });
+            Directory.CreateDirectory(Path.Combine(iTarget, "Library/Notes"));
+            File.WriteAllBytes(Path.Combine(iTarget, "Library/Notes/notes.db"), new Byte[] { 9, 9, 9, 9, 9 });
             iDriver.Answer = text => text.Contains("already exists") ? DialogResult.Yes : DialogResult.OK;
             Scan(iDriver, "Registered iPhone");
             iDriver.Click("NextButton");
