@@ -943,6 +943,7 @@ public sealed partial class MainForm:Form
                 if(iBackup.ChildPaths.Count == 0)
                 {
                     MessageBox.Show ("No files were found in the selected directory.", "No files found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    this.BackupComboBox.SelectedIndex = 0;
                     return;
                 }
                 this.BackupComboBox.Items.Insert (this.BackupComboBox.Items.Count - 1, iBackup);

@@ -84,6 +84,15 @@ public class BackupTests
             iDriver.WaitFor(() => iDriver.Get<ComboBox>("BackupComboBox").Items.Count == 2, "the chosen backup added");
             Assert.Contains("Copied iPhone", iDriver.Read(() => iDriver.Get<ComboBox>("BackupComboBox").Text));
             Assert.Equal("1", iDriver.Read(() => iDriver.Get<Label>("SizeValueLabel").Text));
+
+            // An empty folder chosen with a backup in the list leaves that backup chosen, on Next and Back too
+            iDriver.Do(() => iDriver.Get<FolderBrowserDialog>("BackupFolderDialog").SelectedPath = iEmpty);
+            iDriver.Do(() => iDriver.Get<ComboBox>("BackupComboBox").SelectedIndex = 1);
+            iDriver.WaitFor(() => iDriver.Get<ComboBox>("BackupComboBox").Text.Contains("Copied iPhone"), "the backup chosen again");
+            iDriver.Click("NextButton");
+            iDriver.WaitFor(() => iDriver.Get<Panel>("OptionsPanel").Visible, "the options screen");
+            iDriver.Click("BackButton");
+            iDriver.WaitFor(() => iDriver.Get<Panel>("BackupPanel").Visible && iDriver.Get<Button>("NextButton").Enabled, "the backup screen again");
         }
     }
 
