@@ -243,6 +243,10 @@ public sealed partial class MainForm:Form
         this.FileTree.Nodes.Clear ();
         this.ScanProgressBar.Value = 0;
 
+        if (this.FileTree.ImageList != null)
+        {
+            this.FileTree.ImageList.Dispose();
+        }
         ImageList iList = new ImageList();
         iList.ImageSize = new Size (16, 16);
         this.FileTree.ImageList = iList;
@@ -655,6 +659,7 @@ public sealed partial class MainForm:Form
                                            + "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
+                        e.Cancel = true;
                         return;
                     }
                     continue;
@@ -667,6 +672,7 @@ public sealed partial class MainForm:Form
                                            "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
+                        e.Cancel = true;
                         return;
                     }
                     continue;
@@ -677,6 +683,7 @@ public sealed partial class MainForm:Form
                                            + "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
+                        e.Cancel = true;
                         return;
                     }
                     continue;
@@ -687,6 +694,7 @@ public sealed partial class MainForm:Form
                                            + "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
+                        e.Cancel = true;
                         return;
                     }
                     continue;
@@ -697,6 +705,7 @@ public sealed partial class MainForm:Form
                                            + "Attempts to resolve: "+iEx.Message+". Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
+                        e.Cancel = true;
                         return;
                     }
                     continue;
@@ -804,8 +813,10 @@ public sealed partial class MainForm:Form
             Icon iIcon = ShellIcons.GetFileIcon(sImageHashKey);
             if (iIcon == null)
             {
-                Stream iIconResource = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("iPhoneBackupExtractor.Resources.File.ico");
-                iIcon = new Icon(iIconResource);
+                using (Stream iIconResource = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("iPhoneBackupExtractor.Resources.File.ico"))
+                {
+                    iIcon = new Icon(iIconResource);
+                }
             }
             this.Invoke (iCachedImagesAvaliable, new object[]{ sCachedExtensionKey, iIcon });
             iImage = iIcon.ToBitmap ();
@@ -877,11 +888,14 @@ public sealed partial class MainForm:Form
         }
     }
     /// <summary>
-    /// Moves on to the next screen once the backup has been read.
+    /// Moves on to the next screen once the backup has been read, or shows the backup screen again if the scan was cancelled.
     /// </summary>
     void ScanWorkerRunWorkerCompleted (object sender, RunWorkerCompletedEventArgs e)
     {
-        this.Stage ++;
+        if (!e.Cancelled)
+        {
+            this.Stage ++;
+        }
         this.ShowStage (true);
     }
     void NextButtonClick (object sender, EventArgs e)
@@ -1077,6 +1091,7 @@ public sealed partial class MainForm:Form
                     if (iBackup.IsEncrypted())
                     {
                         Boolean iOverwrite = false;
+                        Boolean iWritten = false;
                         do
                         {
                             try
@@ -1086,6 +1101,7 @@ public sealed partial class MainForm:Form
                                 {
                                     iStream.Write(iBackup.Data, 0, iBackup.Data.Length);
                                 }
+                                iWritten = true;
                             }
                             catch (IOException iEx)
                             {
@@ -1103,6 +1119,10 @@ public sealed partial class MainForm:Form
                             }
                         }
                         while (iOverwrite);
+                        if (!iWritten)
+                        {
+                            continue;
+                        }
                     }
                     else
                     {
