@@ -219,16 +219,16 @@ public sealed partial class MainForm:Form
             FolderMetadata aBackup = (FolderMetadata)this.BackupComboBox.SelectedItem;
             if(Directory.Exists(aBackup.FolderPath))
             {
-                this.SelectedPaths = aBackup.ChildPaths.ToArray ();
-                this.LastBackupValueLabel.Text = aBackup.Comment;
-                this.CapacityValueLabel.Text = aBackup.InfoTip;
-                this.FilesValueLabel.Text = aBackup.Tags;
+                this.SelectedPaths = aBackup.PackagePaths.ToArray ();
+                this.LastBackupValueLabel.Text = aBackup.SerialNumber;
+                this.CapacityValueLabel.Text = aBackup.ProductVersion;
+                this.FilesValueLabel.Text = aBackup.UniqueIdentifier;
                 this.SizeValueLabel.Text = StringHelper.FormatLong(this.SelectedPaths.Length);
                 this.DirectoryValueLabel.Text = aBackup.FolderPath.Replace(AppSettings.BackupPath, String.Empty);
-                this.FormatValueLabel.Text = (aBackup.IsLocked) ? "Yes" : "No";
-                this.EncryptedValueLabel.Text = (aBackup.IsPinned) ? "Yes" : StringResolver.LookupString(2063283673);
-                this.EncryptedValueLabel.ForeColor = (aBackup.IsPinned) ? Color.Red : SystemColors.ControlText;
-                this.NextButton.Enabled = this.SelectedPaths.Length > 0 && !aBackup.IsPinned;
+                this.FormatValueLabel.Text = (aBackup.IsEncrypted) ? "Yes" : "No";
+                this.EncryptedValueLabel.Text = (aBackup.WasPasscodeSet) ? "Yes" : StringResolver.LookupString(2063283673);
+                this.EncryptedValueLabel.ForeColor = (aBackup.WasPasscodeSet) ? Color.Red : SystemColors.ControlText;
+                this.NextButton.Enabled = this.SelectedPaths.Length > 0 && !aBackup.WasPasscodeSet;
             }
             this.ExitButton.Enabled = true;
             this.BackButton.Enabled = true;
@@ -954,7 +954,7 @@ public sealed partial class MainForm:Form
             if (this.BackupFolderDialog.ShowDialog () == DialogResult.OK)
             {
                 FolderMetadata iBackup = new FolderMetadata (this.BackupFolderDialog.SelectedPath);
-                if(iBackup.ChildPaths.Count == 0)
+                if(iBackup.PackagePaths.Count == 0)
                 {
                     MessageBox.Show ("No files were found in the selected directory.", "No files found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.BackupComboBox.SelectedIndex = 0;

@@ -3,18 +3,18 @@ using System.Collections.Generic;
 
 public struct FolderMetadata
 {
-	public DateTime ModifiedTime;
-	public string IconFile;
-	public string Comment;
-	public string Title;
-	public string InfoTip;
-	public string Tags;
+	public DateTime LastBackupDate;
+	public string ProductType;
+	public string SerialNumber;
+	public string DeviceName;
+	public string ProductVersion;
+	public string UniqueIdentifier;
 	public string FolderPath;
-	public bool IsLocked;
-	public bool IsPinned;
-	public List<string> ChildPaths;
-	public byte[] ThumbnailBytes;
-	public byte[] PreviewBytes;
+	public bool IsEncrypted;
+	public bool WasPasscodeSet;
+	public List<string> PackagePaths;
+	public byte[] ManifestKey;
+	public byte[] BackupKeyBag;
 	
 	public FolderMetadata(string path)
 	{
@@ -22,24 +22,24 @@ public struct FolderMetadata
 		string[] newFormatFileNames = System.IO.Directory.GetFiles(path,"*.mddata");
 		
 		// first get the Manifest.plist 
-		TaggedValue bpData;
-		PreviewBytes = new byte[0];
-		ThumbnailBytes = new byte[0];
-		IsPinned = false;
+		TaggedValue bpManifest;
+		BackupKeyBag = new byte[0];
+		ManifestKey = new byte[0];
+		WasPasscodeSet = false;
 		
 		if(System.IO.File.Exists(path + System.IO.Path.DirectorySeparatorChar + @"Manifest.plist"))
 		{
 			try {
-				bpData = TaggedValue.Read(path + System.IO.Path.DirectorySeparatorChar + @"Manifest.plist");
+				bpManifest = TaggedValue.Read(path + System.IO.Path.DirectorySeparatorChar + @"Manifest.plist");
 				// .. get from the dictionary the key we're interested in.. the BackupKeyBag.
-				if (bpData.RetrieveData().ContainsKey("BackupKeyBag")) {
-					PreviewBytes = (byte[])bpData.RetrieveData()["BackupKeyBag"].Value;
+				if (bpManifest.RetrieveData().ContainsKey("BackupKeyBag")) {
+					BackupKeyBag = (byte[])bpManifest.RetrieveData()["BackupKeyBag"].Value;
 				}
-				if (bpData.RetrieveData().ContainsKey("ManifestKey")) {
-					ThumbnailBytes = (byte[])bpData.RetrieveData()["ManifestKey"].Value;
+				if (bpManifest.RetrieveData().ContainsKey("ManifestKey")) {
+					ManifestKey = (byte[])bpManifest.RetrieveData()["ManifestKey"].Value;
 				}
-				if (bpData.RetrieveData().ContainsKey("WasPasscodeSet")) {
-					IsPinned = ((int)bpData.RetrieveData()["WasPasscodeSet"].Value == 1);
+				if (bpManifest.RetrieveData().ContainsKey("WasPasscodeSet")) {
+					WasPasscodeSet = ((int)bpManifest.RetrieveData()["WasPasscodeSet"].Value == 1);
 				}
 
 			} catch (DataFormatException) 
@@ -52,17 +52,17 @@ public struct FolderMetadata
 		}
 		
 		// Combine the old and new format arrays
-		ChildPaths = new List<string>(oldFormatFileNames.Length+newFormatFileNames.Length);
-		ChildPaths.AddRange(oldFormatFileNames);
-		ChildPaths.AddRange(newFormatFileNames);
+		PackagePaths = new List<string>(oldFormatFileNames.Length+newFormatFileNames.Length);
+		PackagePaths.AddRange(oldFormatFileNames);
+		PackagePaths.AddRange(newFormatFileNames);
 		
 		// Second get the Info.plist
-		ModifiedTime = DateTime.MinValue;
-		IconFile = "No Product Name";
-		Comment = String.Empty;
-		Title = "No Name";
-		InfoTip = String.Empty;
-		Tags = String.Empty;
+		LastBackupDate = DateTime.MinValue;
+		ProductType = "No Product Name";
+		SerialNumber = String.Empty;
+		DeviceName = "No Name";
+		ProductVersion = String.Empty;
+		UniqueIdentifier = String.Empty;
 		FolderPath = path;
 		
 		if(System.IO.File.Exists(path + System.IO.Path.DirectorySeparatorChar + "Info.plist"))
@@ -71,28 +71,28 @@ public struct FolderMetadata
 			try {
 				bpInfo = TaggedValue.Read(path + System.IO.Path.DirectorySeparatorChar + "Info.plist");
 				if (bpInfo.RetrieveData().ContainsKey("Last Backup Date")) {
-					ModifiedTime = (DateTime)bpInfo.RetrieveData()["Last Backup Date"].Value;
+					LastBackupDate = (DateTime)bpInfo.RetrieveData()["Last Backup Date"].Value;
 				}
 				if (bpInfo.RetrieveData().ContainsKey("Serial Number")) {
-					Comment = (string)bpInfo.RetrieveData()["Serial Number"].Value;
+					SerialNumber = (string)bpInfo.RetrieveData()["Serial Number"].Value;
 				}
 				if (bpInfo.RetrieveData().ContainsKey("Device Name")) {
-					Title = (string)bpInfo.RetrieveData()["Device Name"].Value;
+					DeviceName = (string)bpInfo.RetrieveData()["Device Name"].Value;
 				}
 				if (bpInfo.RetrieveData().ContainsKey("Product Version")) {
-					InfoTip = (string)bpInfo.RetrieveData()["Product Version"].Value;
+					ProductVersion = (string)bpInfo.RetrieveData()["Product Version"].Value;
 				}
 				if (bpInfo.RetrieveData().ContainsKey("Unique Identifier")) {
-					Tags=(string)bpInfo.RetrieveData()["Unique Identifier"].Value;
+					UniqueIdentifier=(string)bpInfo.RetrieveData()["Unique Identifier"].Value;
 				}
 				if (bpInfo.RetrieveData().ContainsKey("Product Type")) {
-					IconFile = (string)bpInfo.RetrieveData()["Product Type"].Value;
+					ProductType = (string)bpInfo.RetrieveData()["Product Type"].Value;
 				}
 				// fix some strings for iPhone inconsistencies
-				if (IconFile == "ihais")
-					IconFile = "iPad";
-				if (IconFile == "ijacc")
-					IconFile = "iPhone";
+				if (ProductType == "ihais")
+					ProductType = "iPad";
+				if (ProductType == "ijacc")
+					ProductType = "iPhone";
 				
 			} catch (DataFormatException) 
 			{
@@ -102,7 +102,7 @@ public struct FolderMetadata
 			Console.WriteLine(path + System.IO.Path.DirectorySeparatorChar + "Info.plist NOT FOUND" );
 		}
 		
-		IsLocked = false;
+		IsEncrypted = false;
 		// Last, try to see if 'IsEncrypted' flag.
 		if(System.IO.File.Exists(path + System.IO.Path.DirectorySeparatorChar + "Manifest.plist"))
 		{
@@ -111,7 +111,7 @@ public struct FolderMetadata
 				bpIsEncrypted = TaggedValue.Read(path + System.IO.Path.DirectorySeparatorChar + "Manifest.plist");
 				if (bpIsEncrypted.RetrieveData().ContainsKey("IsEncrypted")) {
 					if((bool)bpIsEncrypted.RetrieveData()["IsEncrypted"].Value==true){
-						IsLocked=true;
+						IsEncrypted=true;
 					}
 				}
 			} catch (DataFormatException) 
@@ -126,6 +126,6 @@ public struct FolderMetadata
 	
 	public override string ToString ()
 	{
-		return ModifiedTime + " " + Title + " " + IconFile + "  ";
+		return LastBackupDate + " " + DeviceName + " " + ProductType + "  ";
 	}
 }
