@@ -251,11 +251,11 @@ public sealed partial class MainForm:Form
         iList.ImageSize = new Size (16, 16);
         this.FileTree.ImageList = iList;
 
-        Icon iFileIcon = ShellIcons.GetFileIcon();
-        if (iFileIcon != null &&
-            iFileIcon.Width > 0)
+        Icon iFolderIcon = ShellIcons.GetFolderIcon();
+        if (iFolderIcon != null &&
+            iFolderIcon.Width > 0)
         {
-            this.FileTree.ImageList.Images.Add("", iFileIcon);
+            this.FileTree.ImageList.Images.Add("", iFolderIcon);
         }
         this.ScanWorker.RunWorkerAsync();
     }

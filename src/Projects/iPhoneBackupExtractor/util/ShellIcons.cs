@@ -35,7 +35,7 @@ public static class ShellIcons
 	    return icon;
 	}
 	
-	public static System.Drawing.Icon GetFileIcon()
+	public static System.Drawing.Icon GetFolderIcon()
 	{
 	    ShellFileInfo shfi = new ShellFileInfo();
 	    IntPtr shilRet;
