@@ -392,7 +392,7 @@ public sealed partial class MainForm:Form
                 iSB.Append(StringResolver.LookupString(2063284114));
                 iSB.Append(StringResolver.LookupString(2063284072));
 
-                Dictionary<Int32, String[]> iRows = IniFile.RunQuery(iDatabasePath, StringResolver.LookupString(2063284011));
+                Dictionary<Int32, String[]> iRows = SqliteDatabase.RunQuery(iDatabasePath, StringResolver.LookupString(2063284011));
                 foreach(String[] iRow in iRows.Values)
                 {
                     String iFileID = iRow[0];
@@ -410,7 +410,7 @@ public sealed partial class MainForm:Form
                     String iFileValue10 = null;
                     String iFileValue11 = null;
 
-                    Dictionary<Int32, String[]> iFileData = IniFile.RunQuery (iDatabasePath, StringResolver.LookupString(2063282351) + iQueryID);
+                    Dictionary<Int32, String[]> iFileData = SqliteDatabase.RunQuery (iDatabasePath, StringResolver.LookupString(2063282351) + iQueryID);
                     foreach(String[] iData in iFileData.Values)
                     {
                         String iKey = iData[1].Replace(StringResolver.LookupString(2063282673), String.Empty).Replace(StringResolver.LookupString(2063282686), String.Empty).ToLower();
@@ -460,7 +460,7 @@ public sealed partial class MainForm:Form
                         }
                     }
 
-                    Dictionary<Int32, String[]> iLinkData = IniFile.RunQuery (iDatabasePath, StringResolver.LookupString(2063282538) + iQueryID + StringResolver.LookupString(2063282816));
+                    Dictionary<Int32, String[]> iLinkData = SqliteDatabase.RunQuery (iDatabasePath, StringResolver.LookupString(2063282538) + iQueryID + StringResolver.LookupString(2063282816));
                     String iLinkValue1 = null;
                     String iLinkValue2 = null;
                     String iLinkValue3 = null;
@@ -504,34 +504,34 @@ public sealed partial class MainForm:Form
                         }
                         if(i != 11)
                         {
-                            IniFile.AppendField(iSB, iRow[i]);
+                            SqliteDatabase.AppendField(iSB, iRow[i]);
                         }
                         else if(StringHelper.ToStringOrEmpty(iRow[i]).Length == 0)
                         {
-                            IniFile.AppendField(iSB, String.Empty);
+                            SqliteDatabase.AppendField(iSB, String.Empty);
                         }
                         else
                         {
-                            IniFile.AppendField(iSB, IniFile.DecodeValue(iRow[i], true).ToString());
+                            SqliteDatabase.AppendField(iSB, SqliteDatabase.DecodeDate(iRow[i], true).ToString());
                         }
                     }
-                    IniFile.AppendField(iSB, iFileValue1);
-                    IniFile.AppendField(iSB, iFileValue3);
-                    IniFile.AppendField(iSB, iFileValue2);
-                    IniFile.AppendField(iSB, iFileValue4);
-                    IniFile.AppendField(iSB, iFileValue5);
-                    IniFile.AppendField(iSB, iFileValue8);
-                    IniFile.AppendField(iSB, iFileValue9);
-                    IniFile.AppendField(iSB, iFileValue6);
-                    IniFile.AppendField(iSB, iFileValue7);
-                    IniFile.AppendField(iSB, iFileValue11);
-                    IniFile.AppendField(iSB, iFileValue10);
-                    IniFile.AppendField(iSB, iLinkValue1);
-                    IniFile.AppendField(iSB, iLinkValue3);
-                    IniFile.AppendField(iSB, iLinkValue2);
-                    IniFile.AppendField(iSB, iLinkValue6);
-                    IniFile.AppendField(iSB, iLinkValue4);
-                    IniFile.AppendField(iSB, iLinkValue5);
+                    SqliteDatabase.AppendField(iSB, iFileValue1);
+                    SqliteDatabase.AppendField(iSB, iFileValue3);
+                    SqliteDatabase.AppendField(iSB, iFileValue2);
+                    SqliteDatabase.AppendField(iSB, iFileValue4);
+                    SqliteDatabase.AppendField(iSB, iFileValue5);
+                    SqliteDatabase.AppendField(iSB, iFileValue8);
+                    SqliteDatabase.AppendField(iSB, iFileValue9);
+                    SqliteDatabase.AppendField(iSB, iFileValue6);
+                    SqliteDatabase.AppendField(iSB, iFileValue7);
+                    SqliteDatabase.AppendField(iSB, iFileValue11);
+                    SqliteDatabase.AppendField(iSB, iFileValue10);
+                    SqliteDatabase.AppendField(iSB, iLinkValue1);
+                    SqliteDatabase.AppendField(iSB, iLinkValue3);
+                    SqliteDatabase.AppendField(iSB, iLinkValue2);
+                    SqliteDatabase.AppendField(iSB, iLinkValue6);
+                    SqliteDatabase.AppendField(iSB, iLinkValue4);
+                    SqliteDatabase.AppendField(iSB, iLinkValue5);
                     if (iSB.Length > 0)
                     {
                         iSB.Remove (iSB.Length - 1, 1).Append ('\n');
@@ -550,7 +550,7 @@ public sealed partial class MainForm:Form
                 Dictionary<String, String> iDefaultValueReplacements = new Dictionary<String, String>();
                 iDefaultValueReplacements.Add(StringResolver.LookupString(2063285388), StringResolver.LookupString(2063285434));
                 iConversionChart.Add(1, iDefaultValueReplacements);
-                IniFile.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063285010)], StringResolver.LookupString(2063282721),
+                SqliteDatabase.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063285010)], StringResolver.LookupString(2063282721),
                                 StringResolver.LookupString(2063283195),
                         iConversionChart);
             }
@@ -564,7 +564,7 @@ public sealed partial class MainForm:Form
                 Dictionary<String, String> iDefaultValueReplacements = new Dictionary<String, String>();
                 iDefaultValueReplacements.Add(StringResolver.LookupString(2063285388), StringResolver.LookupString(2063285434));
                 iConversionChart.Add(1, iDefaultValueReplacements);
-                IniFile.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063285048)], StringResolver.LookupString(2063283100),
+                SqliteDatabase.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063285048)], StringResolver.LookupString(2063283100),
                                 StringResolver.LookupString(2063283031),
                         iConversionChart);
             }
@@ -574,7 +574,7 @@ public sealed partial class MainForm:Form
                 Dictionary<String, String> iDefaultValueReplacements = new Dictionary<String, String>();
                 iDefaultValueReplacements.Add(StringResolver.LookupString(2063285388), StringResolver.LookupString(2063285415));
                 iConversionChart.Add(0, iDefaultValueReplacements);
-                IniFile.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063283415)], StringResolver.LookupString(2063283009),
+                SqliteDatabase.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063283415)], StringResolver.LookupString(2063283009),
                                 StringResolver.LookupString(2063281362),
                         iConversionChart);
             }
@@ -585,7 +585,7 @@ public sealed partial class MainForm:Form
                 iDefaultValueReplacements.Add(StringResolver.LookupString(2063285388), StringResolver.LookupString(2063285415));
                 iConversionChart.Add(3, iDefaultValueReplacements);
                 iConversionChart.Add(4, iDefaultValueReplacements);
-                IniFile.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063283442)], StringResolver.LookupString(2063281346),
+                SqliteDatabase.ExportTable(this.TargetPath.Text, this.FilesByName[StringResolver.LookupString(2063283442)], StringResolver.LookupString(2063281346),
                                 StringResolver.LookupString(2063281293),
                         iConversionChart);
             }

@@ -5,7 +5,7 @@ using System.Text;
 using Mono.Data.Sqlite;
 
 /// <summary>Reads the SQLite databases of a backup and writes what they hold as CSV.</summary>
-public static class IniFile
+public static class SqliteDatabase
 {
 	private static readonly char[] QuotedChars = new char[] { ',', '"', '\r', '\n' };
 
@@ -60,7 +60,7 @@ public static class IniFile
 	}
 
 	/// <summary>Turns stored seconds into a date: since 2001-01-01 (Apple's epoch), else since 1970-01-01.</summary>
-	public static DateTime DecodeValue(String value, Boolean appleEpoch)
+	public static DateTime DecodeDate(String value, Boolean appleEpoch)
 	{
 		Double seconds = Double.Parse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
 		return new DateTime(appleEpoch ? 2001 : 1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(seconds);
