@@ -317,14 +317,14 @@ public sealed partial class MainForm:Form
     /// </summary>
     /// <param name="nodes">Collection to iterate</param>
     /// <param name="check">Checked state</param>
-    protected static void NodeTreeCheckEventHandler(TreeNodeCollection nodes, Boolean check)
+    protected static void CheckNodes(TreeNodeCollection nodes, Boolean check)
     {
         foreach (TreeNode iNode in nodes)
         {
             if (iNode.Checked == check)
             {
                 // No AfterCheck follows an unchanged state, so go below here
-                NodeTreeCheckEventHandler (iNode.Nodes, check);
+                CheckNodes (iNode.Nodes, check);
             }
             else
             {
@@ -645,17 +645,17 @@ public sealed partial class MainForm:Form
             TreeNode iFoldersAdded = new TreeNode();
             Boolean iSyncProblem = false;
 
-            foreach (String iManifest in this.SelectedPaths)
+            foreach (String iPackagePath in this.SelectedPaths)
             {
-                Console.WriteLine("Extracting " + iManifest);
-                PackageFile iBackup;
+                Console.WriteLine("Extracting " + iPackagePath);
+                PackageFile iPackage;
                 try
                 {
-                    iBackup = PackageFile.Open(iManifest);
+                    iPackage = PackageFile.Open(iPackagePath);
                 }
                 catch (CorruptDataException)
                 {
-                    DialogResult iDR = MessageBox.Show("There was an error reading the manifest file for your backup with path: '" + iManifest + "'. "
+                    DialogResult iDR = MessageBox.Show("There was an error reading the manifest file for your backup with path: '" + iPackagePath + "'. "
                                            + "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
@@ -666,7 +666,7 @@ public sealed partial class MainForm:Form
                 }
                 catch (DataFormatException)
                 {
-                    DialogResult iDR = MessageBox.Show("There was an error reading the manifest file for your backup with path: '" + iManifest + "'. "
+                    DialogResult iDR = MessageBox.Show("There was an error reading the manifest file for your backup with path: '" + iPackagePath + "'. "
                                            + "It is likely that this version of iPhone Backup Extractor does not support this version of iTunes. You can try downloading the latest version at " +
                                                        "http://extractor.example " +
                                            "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
@@ -679,7 +679,7 @@ public sealed partial class MainForm:Form
                 }
                 catch (System.IO.FileNotFoundException)
                 {
-                    DialogResult iDR = MessageBox.Show("The backup file " + iManifest + " could not be found. "
+                    DialogResult iDR = MessageBox.Show("The backup file " + iPackagePath + " could not be found. "
                                            + "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
@@ -690,7 +690,7 @@ public sealed partial class MainForm:Form
                 }
                 catch (System.IO.DirectoryNotFoundException)
                 {
-                    DialogResult iDR = MessageBox.Show("The backup file " + iManifest + " could not be found. "
+                    DialogResult iDR = MessageBox.Show("The backup file " + iPackagePath + " could not be found. "
                                            + "Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
@@ -701,7 +701,7 @@ public sealed partial class MainForm:Form
                 }
                 catch (IOException iEx)
                 {
-                    DialogResult iDR = MessageBox.Show("There was an error reading the manifest file for your backup with path: '" + iManifest + "'. "
+                    DialogResult iDR = MessageBox.Show("There was an error reading the manifest file for your backup with path: '" + iPackagePath + "'. "
                                            + "Attempts to resolve: "+iEx.Message+". Do you wish to continue the process using the remaining backups?", "iPhone Backup Extractor", MessageBoxButtons.OKCancel);
                     if (iDR == DialogResult.Cancel)
                     {
@@ -712,40 +712,40 @@ public sealed partial class MainForm:Form
                 }
                 catch (Exception iEx)
                 {
-                    MainForm.ShowErrorFor(iManifest, iEx);
+                    MainForm.ShowErrorFor(iPackagePath, iEx);
                     continue;
                 }
-                iBackup.Data = this.EmptyBytes;
-                if (this.FilesByName.ContainsKey(iBackup.FilePath))
+                iPackage.Data = this.EmptyBytes;
+                if (this.FilesByName.ContainsKey(iPackage.FilePath))
                 {
-                    if (File.GetLastWriteTime(iManifest) >
-                       File.GetLastWriteTime(this.FilesByName[iBackup.FilePath]))
+                    if (File.GetLastWriteTime(iPackagePath) >
+                       File.GetLastWriteTime(this.FilesByName[iPackage.FilePath]))
                     {
                         if (!iSyncProblem)
                         {
-                            MessageBox.Show("The program " + iBackup.FilePath + " is synced to multiple iTunes" +
+                            MessageBox.Show("The program " + iPackage.FilePath + " is synced to multiple iTunes" +
                                 " backups. The more recently synced backup has been used. This may cause the files extracted to" +
                                 " be inconsistent. Make sure you extract from the most recently synced device though. Continuing file extraction:\r\n" +
-                                iManifest + "\r\n" + this.FilesByName[iBackup.FilePath] + StringResolver.LookupString(2063280486));
+                                iPackagePath + "\r\n" + this.FilesByName[iPackage.FilePath] + StringResolver.LookupString(2063280486));
                             iSyncProblem = true;
                         }
-                        iFoldersAdded.Nodes.Find(this.FilesByName[iBackup.FilePath], true)[0].Name = iManifest;
-                        this.FilesByName[iBackup.FilePath] = iManifest;
+                        iFoldersAdded.Nodes.Find(this.FilesByName[iPackage.FilePath], true)[0].Name = iPackagePath;
+                        this.FilesByName[iPackage.FilePath] = iPackagePath;
                     }
                     else if (!iSyncProblem)
                     {
-                        MessageBox.Show("The program " + iBackup.FilePath + " is synced to multiple iTunes" +
+                        MessageBox.Show("The program " + iPackage.FilePath + " is synced to multiple iTunes" +
                             " backups. The more recently synced backup has been used. This may cause the files extracted to" +
                             " be inconsistent. Make sure you extract from the most recently synced device though. Continuing file extraction:\r\n" +
-                            this.FilesByName[iBackup.FilePath] + "\r\n" + iManifest + StringResolver.LookupString(2063280486));
+                            this.FilesByName[iPackage.FilePath] + "\r\n" + iPackagePath + StringResolver.LookupString(2063280486));
                         iSyncProblem = true;
                     }
                 }
                 else
                 {
-                    this.FilesByName.Add(iBackup.FilePath, iManifest);
-                    this.AddPackageNode(iFoldersAdded, iManifest, iBackup.FilePath,
-                                        StringHelper.ToStringOrEmpty(StringHelper.GetSuffixAfterDot(iBackup.FilePath.ToCharArray())).ToLower());
+                    this.FilesByName.Add(iPackage.FilePath, iPackagePath);
+                    this.AddPackageNode(iFoldersAdded, iPackagePath, iPackage.FilePath,
+                                        StringHelper.ToStringOrEmpty(StringHelper.GetSuffixAfterDot(iPackage.FilePath.ToCharArray())).ToLower());
                     ScanWorker.ReportProgress(((100 * ++iProgress) / this.SelectedPaths.Length));
                 }
             }
@@ -791,13 +791,13 @@ public sealed partial class MainForm:Form
     /// and caches an icon for it.
     /// </summary>
     /// <param name="sNode">Node collection</param>
-    /// <param name="sImagePath">Path to the package file</param>
-    /// <param name="sImageHashKey">Name of the file inside the backup</param>
+    /// <param name="sPackagePath">Path to the package file</param>
+    /// <param name="sFilePath">Name of the file inside the backup</param>
     /// <param name="sCachedExtensionKey">File extension (compressed)</param>
-    protected void AddPackageNode (TreeNode sNode, String sImagePath, String sImageHashKey, String sCachedExtensionKey)
+    protected void AddPackageNode (TreeNode sNode, String sPackagePath, String sFilePath, String sCachedExtensionKey)
     {
-        AddImageHandler iFilesToCacheImages = new AddImageHandler (this.AddImageToList);
-        AddIconHandler iCachedImagesAvaliable = new AddIconHandler (this.AddIconToList);
+        AddImageHandler iAddImage = new AddImageHandler (this.AddImageToList);
+        AddIconHandler iAddIcon = new AddIconHandler (this.AddIconToList);
 
         if(sCachedExtensionKey.Length == 0)
         {
@@ -810,7 +810,7 @@ public sealed partial class MainForm:Form
         }
         else
         {
-            Icon iIcon = ShellIcons.GetFileIcon(sImageHashKey);
+            Icon iIcon = ShellIcons.GetFileIcon(sFilePath);
             if (iIcon == null)
             {
                 using (Stream iIconResource = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("iPhoneBackupExtractor.Resources.File.ico"))
@@ -818,10 +818,10 @@ public sealed partial class MainForm:Form
                     iIcon = new Icon(iIconResource);
                 }
             }
-            this.Invoke (iCachedImagesAvaliable, new object[]{ sCachedExtensionKey, iIcon });
+            this.Invoke (iAddIcon, new object[]{ sCachedExtensionKey, iIcon });
             iImage = iIcon.ToBitmap ();
         }
-        String[] iKeyHierarchy = sImageHashKey.Split (new Char[] {'/'});
+        String[] iKeyHierarchy = sFilePath.Split (new Char[] {'/'});
         TreeNodeCollection iCurrentNode = sNode.Nodes;
         if (iKeyHierarchy.Length > 1)
         {
@@ -850,7 +850,7 @@ public sealed partial class MainForm:Form
             if (iKeyHierarchy.Length == 3 && iKeyHierarchy[0] == "Library" &&
                 iKeyHierarchy[2] == "LBPreview.jpg")
             {
-                PackageFile iRetreiveIconFromPhoto = PackageFile.Open(sImagePath);
+                PackageFile iRetreiveIconFromPhoto = PackageFile.Open(sPackagePath);
                 try
                 {
                     if (iRetreiveIconFromPhoto.GetContents() != null)
@@ -859,15 +859,15 @@ public sealed partial class MainForm:Form
                         try
                         {
                             Image iPhotoMiniView = System.Drawing.Image.FromStream(iMemStream);
-                            this.Invoke(iFilesToCacheImages, new object[] { iKeyHierarchy[1] + ".jpg", iPhotoMiniView });
+                            this.Invoke(iAddImage, new object[] { iKeyHierarchy[1] + ".jpg", iPhotoMiniView });
                         }
                         catch (System.ArgumentException)
                         { // invalid image data
-                            this.Invoke(iFilesToCacheImages, new object[] { iKeyHierarchy[1] + ".jpg", iImage });
+                            this.Invoke(iAddImage, new object[] { iKeyHierarchy[1] + ".jpg", iImage });
                         }
                         catch (System.Runtime.InteropServices.ExternalException)
                         { // invalid memory
-                            this.Invoke(iFilesToCacheImages, new object[] { iKeyHierarchy[1] + ".jpg", iImage });
+                            this.Invoke(iAddImage, new object[] { iKeyHierarchy[1] + ".jpg", iImage });
                         }
 
                         sCachedExtensionKey = iKeyHierarchy[1] + ".jpg";
@@ -879,12 +879,12 @@ public sealed partial class MainForm:Form
                 }
                 
             }
-            iGrowingNode.Nodes.Add (sImagePath, iKeyHierarchy[iKeyHierarchy.Length - 1], sCachedExtensionKey).SelectedImageKey = sCachedExtensionKey;
+            iGrowingNode.Nodes.Add (sPackagePath, iKeyHierarchy[iKeyHierarchy.Length - 1], sCachedExtensionKey).SelectedImageKey = sCachedExtensionKey;
         }
         else
         {
             // Last index
-            iCurrentNode.Add (sImagePath, iKeyHierarchy[iKeyHierarchy.Length - 1], sCachedExtensionKey);
+            iCurrentNode.Add (sPackagePath, iKeyHierarchy[iKeyHierarchy.Length - 1], sCachedExtensionKey);
         }
     }
     /// <summary>
@@ -993,10 +993,10 @@ public sealed partial class MainForm:Form
             Int32 iProgress = 0;
             foreach (String iFilePath in this.SelectedFiles)
             {
-                PackageFile iBackup;
+                PackageFile iPackage;
                 try
                 {
-                    iBackup = PackageFile.Open(iFilePath);
+                    iPackage = PackageFile.Open(iFilePath);
                 }
                 catch (System.IO.DirectoryNotFoundException)
                 {
@@ -1010,7 +1010,7 @@ public sealed partial class MainForm:Form
                 }
                 StringBuilder iStructuredFilePath = new StringBuilder ();
                 iStructuredFilePath.Append (this.TargetPath.Text).Append (System.IO.Path.DirectorySeparatorChar);
-                foreach (Char iPathChar in iBackup.FilePath)
+                foreach (Char iPathChar in iPackage.FilePath)
                 {
                     Boolean iAddChar = true;
                     foreach (Char iInvalidPathChar in AppSettings.InvalidPathChars)
@@ -1088,7 +1088,7 @@ public sealed partial class MainForm:Form
                 }
                 try
                 {
-                    if (iBackup.IsEncrypted())
+                    if (iPackage.IsEncrypted())
                     {
                         Boolean iOverwrite = false;
                         Boolean iWritten = false;
@@ -1099,7 +1099,7 @@ public sealed partial class MainForm:Form
                                 iOverwrite = false;
                                 using (FileStream iStream = File.Create(iPath))
                                 {
-                                    iStream.Write(iBackup.Data, 0, iBackup.Data.Length);
+                                    iStream.Write(iPackage.Data, 0, iPackage.Data.Length);
                                 }
                                 iWritten = true;
                             }
@@ -1126,7 +1126,7 @@ public sealed partial class MainForm:Form
                     }
                     else
                     {
-                        FileInfo iSource = new FileInfo(iBackup.GetSourcePath());
+                        FileInfo iSource = new FileInfo(iPackage.GetSourcePath());
                         if (iSource.Exists)
                         {
                             try
@@ -1219,7 +1219,7 @@ public sealed partial class MainForm:Form
     }
     void FileTreeAfterCheck (object sender, TreeViewEventArgs e)
     {
-        NodeTreeCheckEventHandler(e.Node.Nodes, e.Node.Checked);
+        CheckNodes(e.Node.Nodes, e.Node.Checked);
         this.UpdateSelectionCount ();
     }
     void ProgressTimerTick (object sender, EventArgs e)
@@ -1295,9 +1295,9 @@ public sealed partial class MainForm:Form
         }
         return sFullPath.StartsWith(iBase, StringComparison.OrdinalIgnoreCase);
     }
-    public delegate void AddImageHandler (String iSender, Image iEvent);
-    public delegate void AddIconHandler (String iSender, Icon iEvent);
-    public delegate void AddNodesHandler (TreeNode iEvent);
+    public delegate void AddImageHandler (String sKey, Image sImage);
+    public delegate void AddIconHandler (String sKey, Icon sIcon);
+    public delegate void AddNodesHandler (TreeNode sNode);
     #endregion
     #endregion
     #region Methods
