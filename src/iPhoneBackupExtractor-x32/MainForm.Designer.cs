@@ -248,7 +248,7 @@ sealed partial class MainForm
         this.IntroTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
         this.IntroTextBox.Size = new System.Drawing.Size(324, 176);
         this.IntroTextBox.TabIndex = 14;
-        this.IntroTextBox.Text = resources.GetString("cyTextBox.Text");
+        this.IntroTextBox.Text = resources.GetString("IntroTextBox.Text");
 
         this.AboutButton.Location = new System.Drawing.Point(248, 243);
         this.AboutButton.Name = "AboutButton";
@@ -306,7 +306,7 @@ sealed partial class MainForm
         this.SidePanel.Size = new System.Drawing.Size(160, 291);
         this.SidePanel.TabIndex = 21;
 
-        this.DevicePictureBox.Image = ((System.Drawing.Image)(resources.GetObject("dhPictureBox.Image")));
+        this.DevicePictureBox.Image = ((System.Drawing.Image)(resources.GetObject("DevicePictureBox.Image")));
         this.DevicePictureBox.InitialImage = null;
         this.DevicePictureBox.Location = new System.Drawing.Point(35, 57);
         this.DevicePictureBox.Name = "DevicePictureBox";
@@ -314,7 +314,7 @@ sealed partial class MainForm
         this.DevicePictureBox.TabIndex = 22;
         this.DevicePictureBox.TabStop = false;
 
-        this.LogoPictureBox.Image = ((System.Drawing.Image)(resources.GetObject("dgPictureBox.Image")));
+        this.LogoPictureBox.Image = ((System.Drawing.Image)(resources.GetObject("LogoPictureBox.Image")));
         this.LogoPictureBox.InitialImage = null;
         this.LogoPictureBox.Location = new System.Drawing.Point(8, 3);
         this.LogoPictureBox.Name = "LogoPictureBox";
