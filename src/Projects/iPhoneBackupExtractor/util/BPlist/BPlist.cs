@@ -43,12 +43,12 @@ public struct TaggedValue
 	public static TaggedValue Read (string filePath)
 	{			
 		// Determine file type and create a plist instance
-		byte[] FilePlistReadAll = System.IO.File.ReadAllBytes( filePath ); // Whole file into memory
-		if ( BinaryCodec.IsBinaryPlistFile( FilePlistReadAll )) {
-			return BinaryCodec.ReadBinary( FilePlistReadAll );
+		byte[] plistData = System.IO.File.ReadAllBytes( filePath ); // Whole file into memory
+		if ( BinaryCodec.IsBinaryPlistFile( plistData )) {
+			return BinaryCodec.ReadBinary( plistData );
 		}
-		if ( XmlValueParser.IsXmlFormat( FilePlistReadAll )) {
-			return XmlValueParser.ReadXml( FilePlistReadAll );
+		if ( XmlValueParser.IsXmlFormat( plistData )) {
+			return XmlValueParser.ReadXml( plistData );
 		}
 		throw new DataFormatException("Invalid Plist File Format");
 	}

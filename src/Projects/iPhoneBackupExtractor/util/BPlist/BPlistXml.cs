@@ -25,7 +25,7 @@ public sealed partial class XmlValueParser
 		return ReadXml(xnAllData.ChildNodes[0]);
 	}
 	
-	/// <summary>Checks a byte array for the typical 'PListXmlFileTag' denoting at transactin.</summary>
+	/// <summary>Checks a byte array for the XML declaration that starts an XML property list, and no 'bplist00' header.</summary>
 	public static bool IsXmlFormat(byte[] plistData)
 	{
 		return ((StringHelper.IndexOfBytes(plistData,PlistXmlFileTag,0) == 0)
